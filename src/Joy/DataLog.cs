@@ -96,9 +96,7 @@ namespace Joy
         /// <param name="m_IPEndPoint">IPEndPoint</param>
         public static void GServerSaveRecDataLog(byte[] data, string mobile, IPEndPoint m_IPEndPoint)
         {
-            // Unlike the other overloads, address and port are separated by ';' here, so parsers
-            // splitting on ':' will not match these lines.
-            string logModule = "手机号:" + mobile + "," + m_IPEndPoint.Address + ";" + m_IPEndPoint.Port;
+            string logModule = "手机号:" + mobile + "," + m_IPEndPoint.Address + ":" + m_IPEndPoint.Port;
 
             LogHandler.LogDebug("UDP收到车台数据", logModule, data);
         }

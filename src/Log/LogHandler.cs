@@ -21,10 +21,9 @@ namespace Log
         /// </summary>
         static ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);///日志对象
         /// <summary>
-        /// Evaluated once when the type is initialized, so every entry carries that same time; the
-        /// per-entry time comes only from the log4net layout.
+        /// Read from the clock each time it is used, so every entry carries its own time.
         /// </summary>
-        static string dateTime = DateTime.Now.ToString() ;//用于标记日志纪录时间的变量，由于线程并发时间和线程内时间不一致问题
+        static string dateTime { get { return DateTime.Now.ToString(); } }//用于标记日志纪录时间的变量，由于线程并发时间和线程内时间不一致问题
 
         /// <summary>
         /// 系统级错误,根据异常类型输出日志

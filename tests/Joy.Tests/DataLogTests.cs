@@ -57,7 +57,7 @@ namespace Joy.Tests
                 DataLog.GServerSaveRecDataLog(Data, "137" + Run, ep);
                 AssertEntry("DEBUG", "-----:UDP发送车台数据:手机号:" + Mobile + "," + ep + "," + Hex);
                 AssertEntry("DEBUG", "-----:UDP收到车台数据:手机号:139" + Run + ",," + Hex);
-                AssertEntry("DEBUG", "-----:UDP收到车台数据:手机号:137" + Run + "," + ep.Address);
+                AssertEntry("DEBUG", "-----:UDP收到车台数据:手机号:137" + Run + "," + ep + "," + Hex);
             }
         }
 

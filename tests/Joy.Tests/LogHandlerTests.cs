@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Log;
 using Xunit;
 
@@ -68,6 +69,19 @@ namespace Joy.Tests
             AssertEntry("DEBUG", "-----:D2" + Run + ":msg,01C3");
             LogHandler.LogDebug("D3" + Run, new byte[] { 0x7F });
             AssertEntry("DEBUG", "-----:D3" + Run + ":7F");
+        }
+
+        [Fact]
+        public void EachEntryCarriesItsOwnTime()
+        {
+            LogHandler.LogInfo("T1" + Run, "first");
+            Thread.Sleep(2000);
+            DateTime now = DateTime.Now;
+            DateTime second = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
+            LogHandler.LogInfo("T2" + Run, "second");
+            string line = AssertEntry("INFO", "-----在:T2" + Run);
+            string time = line.Substring(0, line.IndexOf("-----在:T2"));
+            Assert.True(DateTime.Parse(time.Substring(time.IndexOf(" INFO ") + 6)) >= second, line);
         }
 
         [Fact]
