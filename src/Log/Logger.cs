@@ -27,15 +27,19 @@ namespace Log
             }
         }
         private static Logger log;
+        private static readonly object locker = new object();
         public static Logger getInstance(){
-            // The null check is not synchronized; two threads arriving together can each construct
-            // a Logger, and the last assignment wins.
+            // The null check is made under the lock, so threads arriving together share one Logger
+            // and the header is written once.
+            lock(locker)
             if(log==null){
                 log=new Logger();
             }
             return log;
         }
         public void writeLogfile(string[] exinfo){
+            // One call appends at a time, so lines from several threads do not overwrite each other.
+            lock(locker)
             try{
                 using(StreamWriter writer=File.AppendText(logfile)){
                     string ss;
