@@ -42,7 +42,6 @@ namespace Log
             lock(locker)
             try{
                 using(StreamWriter writer=File.AppendText(logfile)){
-                    string ss;
                     // "{0:F}" is the full date/long time pattern of the current culture, so the
                     // timestamp text varies with locale.
                     writer.Write("{0:F}:     ",DateTime.Now);
@@ -50,8 +49,7 @@ namespace Log
                     // throws and lands in the catch below.
                     foreach (string s in exinfo)
                     {
-						ss = s;
-                        writer.Write(ss);
+                        writer.Write(s);
                         writer.Write("    ");
                     }
                     writer.WriteLine();
