@@ -38,7 +38,7 @@ namespace Log
             {
                 // A null ex, or one without a stack trace, still logs; only a null ex throws
                 // before the lock is taken.
-                log.Error(dateTime + "-----:" + errModule + "错误消息:" + ex.Message.ToString() + "\n" + ex.StackTrace);
+                log.Error(dateTime + "-----:" + errModule + "错误消息:" + ex.Message + "\n" + ex.StackTrace);
             }
         }
 
