@@ -36,8 +36,8 @@ namespace Log
             // one monitor.
             lock (log)
             {
-                // A null ex, or one without a stack trace, still logs; only a null ex throws
-                // before the lock is taken.
+                // An ex without a stack trace still logs; a null ex throws here, inside the lock,
+                // which is released as the exception leaves.
                 log.Error(dateTime + "-----:" + errModule + "错误消息:" + ex.Message + "\n" + ex.StackTrace);
             }
         }
